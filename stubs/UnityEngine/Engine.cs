@@ -260,7 +260,7 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        // The load happens at the start of the next frame.
+        // The load is done at the end of this frame, or at the start of the next when asked for between frames.
         public static void LoadScene(string sceneName) { Engine.pending_scene = sceneName; }
 
         public static Scene GetActiveScene() { return new Scene { name = Engine.scene_name }; }
