@@ -33,7 +33,7 @@ public static class Commands
         string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return;
         try { run(words, line.Trim()); }
-        catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is InvalidOperationException)
+        catch (Exception e)
         {
             Console.WriteLine("error: " + e.Message);
         }
