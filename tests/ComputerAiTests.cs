@@ -3,6 +3,13 @@ using Xunit;
 // The computer's choices on the "computer" board: list 0 is the player (yellow), list 1 the computer (red).
 public class ComputerAiTests
 {
+    static Play computer()
+    {
+        Play play = new Play();
+        play.Computer();
+        return play;
+    }
+
     // The computer's turn with this die; check_valid_token hands a choice to computer_ai.
     static void computer_rolls(Play play, int die)
     {
@@ -14,26 +21,23 @@ public class ComputerAiTests
     [Fact]
     public void Do_ai_leaves_home_then_finishes_then_kills_then_flees_then_moves_the_furthest()
     {
-        using (Play play = new Play())
+        using (Play play = computer())
         {
-            play.Computer();
             play.place(1, 1, 10);
             computer_rolls(play, 6);
             Assert.Equal(1, play.piece(1, 2).position);
             Assert.Equal(10, play.piece(1, 1).position);
         }
-        using (Play play = new Play())
+        using (Play play = computer())
         {
-            play.Computer();
             play.place(1, 1, 10);
             play.place(1, 2, 53);
             computer_rolls(play, 4);
             Assert.Equal(54, play.piece(1, 2).position);
             Assert.Equal(10, play.piece(1, 1).position);
         }
-        using (Play play = new Play())
+        using (Play play = computer())
         {
-            play.Computer();
             play.place(1, 1, 28);
             play.place(1, 2, 10);
             play.place(0, 1, 39);
@@ -43,9 +47,8 @@ public class ComputerAiTests
             play.Do("wait 4");
             Assert.True(play.piece(0, 1).is_dead);
         }
-        using (Play play = new Play())
+        using (Play play = computer())
         {
-            play.Computer();
             play.place(1, 1, 30);
             play.place(1, 2, 20);
             play.place(0, 1, 43);
@@ -53,9 +56,8 @@ public class ComputerAiTests
             Assert.Equal(21, play.piece(1, 2).position);
             Assert.Equal(30, play.piece(1, 1).position);
         }
-        using (Play play = new Play())
+        using (Play play = computer())
         {
-            play.Computer();
             play.place(1, 1, 10);
             play.place(1, 2, 30);
             computer_rolls(play, 2);
@@ -67,9 +69,8 @@ public class ComputerAiTests
     [Fact]
     public void Check_for_behind_looks_back_across_the_wrap()
     {
-        using (Play play = new Play())
+        using (Play play = computer())
         {
-            play.Computer();
             play.place(1, 1, 3);
             play.place(0, 1, 24);
             Assert.Equal(50, play.piece(0, 1).token_ai_pos);
