@@ -40,11 +40,14 @@ public static class Scenes
         return go;
     }
 
-    static T add<T>(string name, GameObject parent = null) where T : Component
+    static T add<T>(string name, GameObject parent = null) where T : Component { return (T)add(typeof(T), name, parent); }
+
+    // A Button comes with its Image, a TextMesh with its Renderer.
+    static Component add(Type type, string name, GameObject parent)
     {
-        Type[] types = typeof(T) == typeof(Button) ? new[] { typeof(Image), typeof(T) }
-            : typeof(T) == typeof(TextMesh) ? new[] { typeof(T), typeof(Renderer) } : new[] { typeof(T) };
-        return obj(name, parent, types).GetComponent<T>();
+        Type[] types = type == typeof(Button) ? new[] { typeof(Image), type }
+            : type == typeof(TextMesh) ? new[] { type, typeof(Renderer) } : new[] { type };
+        return obj(name, parent, types).GetComponent(type);
     }
 
     static List<Sprite> sprites(string name, int count)
@@ -70,8 +73,7 @@ public static class Scenes
             }
             else if (f.FieldType == typeof(GameObject)) f.SetValue(target, obj(f.Name));
             else if (typeof(Component).IsAssignableFrom(f.FieldType))
-                f.SetValue(target, typeof(Scenes).GetMethod(nameof(add), BindingFlags.NonPublic | BindingFlags.Static)
-                    .MakeGenericMethod(f.FieldType).Invoke(null, new object[] { f.Name, null }));
+                f.SetValue(target, add(f.FieldType, f.Name, null));
         }
     }
 

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Net.Http;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
@@ -40,12 +39,6 @@ public class JobTests
         }
     }
 
-    static void post(string link, string json)
-    {
-        using (HttpClient client = new HttpClient())
-            client.PostAsync(System.Environment.GetEnvironmentVariable("GAME_SERVER") + link, new StringContent(json)).Wait();
-    }
-
     [Fact]
     public void Leaderboard_is_fetched_and_shows_both_tabs()
     {
@@ -53,12 +46,12 @@ public class JobTests
         {
             for (int i = 1; i <= 11; i++)
             {
-                post("/add_user", "{\"unique\":\"p" + i + "\",\"name\":\"P" + i + "\"}");
-                post("/vsmulti", "{\"unique\":\"p" + i + "\",\"score\":" + (100 + i) + "}");
-                post("/vscomputer", "{\"unique\":\"p" + i + "\",\"score\":" + (200 - i) + "}");
+                Play.Post("/add_user", "{\"unique\":\"p" + i + "\",\"name\":\"P" + i + "\"}");
+                Play.Post("/vsmulti", "{\"unique\":\"p" + i + "\",\"score\":" + (100 + i) + "}");
+                Play.Post("/vscomputer", "{\"unique\":\"p" + i + "\",\"score\":" + (200 - i) + "}");
             }
-            post("/add_user", "{\"unique\":\"me\",\"name\":\"Mona\"}");
-            post("/vsmulti", "{\"unique\":\"me\",\"score\":100}");
+            Play.Post("/add_user", "{\"unique\":\"me\",\"name\":\"Mona\"}");
+            Play.Post("/vsmulti", "{\"unique\":\"me\",\"score\":100}");
             play.Do("wait 3", "click Button_Handler.show_leader");
             Assert.True(Main_menu.instance.is_lodding_panel_open);
             string shown = play.Do("wait 0.5", "show");
@@ -88,7 +81,7 @@ public class JobTests
             Assert.False(Main_menu.instance.is_lodding_panel_open);
             play.Do("type input Alma", "click Button_Handler.on_click_online_mul", "wait 0.5");
             Assert.True(Main_menu.instance.is_lodding_panel_open);
-            post("/vsmulti", "{\"unique\":\"entry\",\"score\":3}");
+            Play.Post("/vsmulti", "{\"unique\":\"entry\",\"score\":3}");
             play.Do("click Private_services.get_leader", "wait 0.5");
             Assert.Equal("Alma", Game_Manager.list_multi_name[0]);
             Assert.Contains("[toast] No Internet", play.Do("net off", "click Button_Handler.on_click_online_mul"));
@@ -243,8 +236,8 @@ public class JobTests
         using (Play play = new Play(device: "sync"))
         {
             play.Do("wait 3", "type input Sven");
-            post("/add_user", "{\"unique\":\"sync\",\"name\":\"Sven\"}");
-            post("/vs_comp_get_set", "{\"unique\":\"sync\",\"score\":40}");
+            Play.Post("/add_user", "{\"unique\":\"sync\",\"name\":\"Sven\"}");
+            Play.Post("/vs_comp_get_set", "{\"unique\":\"sync\",\"score\":40}");
             play.Do("click Private_services.get_computer", "wait 0.1");
             Assert.Equal(40, PlayerPrefs.GetInt("comp_score"));
             play.Do("click Private_services.update_comp 5", "click Private_services.update_mul 7", "type input Svenja",

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
@@ -60,11 +61,17 @@ public sealed class Play : IDisposable
 
     public BoardController board { get { return BoardController.instance; } }
 
-    public void StopServer() { server?.Stop(); server = null; }
+    // Posts to the game server as the game does, and gives its answer.
+    public static string Post(string link, string json)
+    {
+        using (HttpClient client = new HttpClient())
+            return client.PostAsync(Environment.GetEnvironmentVariable("GAME_SERVER") + link, new StringContent(json))
+                .Result.Content.ReadAsStringAsync().Result;
+    }
 
     public void Dispose()
     {
-        StopServer();
+        server?.Stop();
         Console.SetOut(console);
     }
 

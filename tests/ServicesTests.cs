@@ -1,17 +1,9 @@
-using System.Net.Http;
 using UnityEngine;
 using Xunit;
 
 // Private_services against the stand-in server, and Game_Manager's Back key order.
 public class ServicesTests
 {
-    static string post(string link, string json)
-    {
-        using (HttpClient client = new HttpClient())
-            return client.PostAsync(System.Environment.GetEnvironmentVariable("GAME_SERVER") + link, new StringContent(json))
-                .Result.Content.ReadAsStringAsync().Result;
-    }
-
     [Theory]
     [InlineData(0, 0, false, false)]
     [InlineData(6, 0, true, false)]
@@ -41,9 +33,9 @@ public class ServicesTests
     {
         using (Play play = new Play(device: "own"))
         {
-            post("/add_user", "{\"unique\":\"a\",\"name\":\"Ada\"}");
-            post("/add_user", "{\"unique\":\"own\",\"name\":\"Owen\"}");
-            post("/vscomputer", "{\"unique\":\"own\",\"score\":4}");
+            Play.Post("/add_user", "{\"unique\":\"a\",\"name\":\"Ada\"}");
+            Play.Post("/add_user", "{\"unique\":\"own\",\"name\":\"Owen\"}");
+            Play.Post("/vscomputer", "{\"unique\":\"own\",\"score\":4}");
             play.Do("wait 3", "click Private_services.get_leader", "wait 0.1");
             Assert.Equal(new[] { "Owen", "Ada", "Owen" }, Game_Manager.list_comp_name);
             Assert.Equal(new[] { "4", "0" }, Game_Manager.list_comp_score);
@@ -58,11 +50,11 @@ public class ServicesTests
     {
         using (Play play = new Play(device: "big"))
         {
-            post("/add_user", "{\"unique\":\"big\",\"name\":\"Bea\"}");
-            post("/vs_comp_get_set", "{\"unique\":\"big\",\"score\":40}");
+            Play.Post("/add_user", "{\"unique\":\"big\",\"name\":\"Bea\"}");
+            Play.Post("/vs_comp_get_set", "{\"unique\":\"big\",\"score\":40}");
             PlayerPrefs.SetInt("comp_score", 50);
             play.Do("wait 3", "click Private_services.get_computer", "wait 0.2");
-            Assert.Contains("\"score\":50", post("/vs_comp_get_set", "{\"unique\":\"big\"}"));
+            Assert.Contains("\"score\":50", Play.Post("/vs_comp_get_set", "{\"unique\":\"big\"}"));
             Assert.Equal(50, PlayerPrefs.GetInt("comp_score"));
         }
     }
