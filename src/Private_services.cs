@@ -314,9 +314,11 @@ public class Private_services : MonoBehaviour {
 			WWW request= new WWW(url,pData);
 			yield return request;
 
-			// Only the computer name list is cleared here. www_settings.on_ok clears all four
-			// lists.
+			// All four lists are cleared here, as www_settings.on_ok clears them.
 			Game_Manager.list_comp_name.Clear();
+			Game_Manager.list_comp_score.Clear();
+			Game_Manager.list_multi_name.Clear();
+			Game_Manager.list_multi_score.Clear();
 
 			var jd=SimpleJSON.JSON.Parse(request.text);
 			if (jd["status"].AsInt==1){

@@ -29,7 +29,7 @@ public class ServicesTests
     }
 
     [Fact]
-    public void Leaderboard_answer_adds_the_own_row_as_a_name_without_a_score()
+    public void Leaderboard_answer_adds_the_own_row_as_a_name_without_a_score_and_a_new_fetch_replaces_the_rows()
     {
         using (Play play = new Play(device: "own"))
         {
@@ -42,6 +42,14 @@ public class ServicesTests
             Assert.Equal("1", Game_Manager.my_rank_vscomputer);
             Assert.Equal("2", Game_Manager.my_rank_vsmulti);
             Assert.Equal("scene Main_menu", play.Do("show").Split('\n')[1]);
+            // A second fetch shows the new totals only, names and scores together.
+            Play.Post("/vscomputer", "{\"unique\":\"a\",\"score\":9}");
+            Play.Post("/vsmulti", "{\"unique\":\"a\",\"score\":3}");
+            play.Do("click Private_services.get_leader", "wait 0.1");
+            Assert.Equal(new[] { "Ada", "Owen", "Owen" }, Game_Manager.list_comp_name);
+            Assert.Equal(new[] { "9", "4" }, Game_Manager.list_comp_score);
+            Assert.Equal(new[] { "Ada", "Owen", "Owen" }, Game_Manager.list_multi_name);
+            Assert.Equal(new[] { "3", "0" }, Game_Manager.list_multi_score);
         }
     }
 
