@@ -1046,7 +1046,7 @@ public class BoardController : MonoBehaviour
             for (int i = 0; i < temp_list.Count; i++)
             {
                 temp_list[i].transform.position = new Vector3(temp_pos.x - 0.33f + (i + 1) * (divide_value), temp_list[i].transform.position.y, temp_list[i].transform.position.z);
-                temp_list[i].transform.localScale = new Vector3((1.5f / (temp_list.Count * 0.55f)), (1.2f / (temp_list.Count * 0.525f)), (1.5f / (temp_list.Count * 0.55f)));
+                temp_list[i].transform.localScale = new Vector3((1.353698f / (temp_list.Count * 0.55f)), (1.406136f / (temp_list.Count * 0.525f)), (1f / (temp_list.Count * 0.55f)));
             }
         }
         else if (count_tokens == 1)
@@ -1144,9 +1144,11 @@ public class BoardController : MonoBehaviour
     public void delete_turn()
     {
         // The current player is removed from the rotation before advancing. next_turn looks the
-        // player up in turn_int; since it is no longer there, turn is left unchanged by the
-        // lookup.
+        // player up in turn_int, so turn first becomes the entry before the removed one and
+        // next_turn moves on to the entry that followed it.
+        int index = turn_int.IndexOf(turn);
         turn_int.Remove(turn);
+        turn = turn_int[(index + turn_int.Count - 1) % turn_int.Count];
         next_turn();
     }
 

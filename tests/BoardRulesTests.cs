@@ -127,6 +127,13 @@ public class BoardRulesTests
             Assert.Equal("badge_2", play.board.yellow_win_object.GetComponent<SpriteRenderer>().sprite.name);
             Assert.Equal(2, play.board.turn);
         }
+        using (Play play = local(3))
+        {
+            // Dropping the player whose turn it is hands the turn on to the next one.
+            play.board.delete_turn();
+            Assert.Equal(1, play.board.turn);
+            Assert.Equal(new[] { 1, 2 }, play.board.turn_int);
+        }
     }
 
     [Fact]
