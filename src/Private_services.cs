@@ -55,8 +55,8 @@ public class Private_services : MonoBehaviour {
 			JSONObject jsonString = new JSONObject ();
 			jsonString.AddField ("version", Game_Manager.instance.game_version);
 
-			// ASCII encoding replaces any non-ASCII character with '?', so such names reach the
-			// server altered.
+			// ASCII is enough for this body, which holds only numbers; the bodies that carry the
+			// player's name are encoded as UTF-8, so no letter of it is lost.
 			byte[] pData = Encoding.ASCII.GetBytes(jsonString.ToString().ToCharArray());
 
 			WWW request= new WWW(url,pData);
@@ -214,6 +214,7 @@ public class Private_services : MonoBehaviour {
 
 			WWW request= new WWW(url,pData);
 			yield return request;
+			if (request.error != null) yield break;
 			var jd=SimpleJSON.JSON.Parse(request.text);
 			if (jd["status"].AsInt==1){
 			}
@@ -235,6 +236,7 @@ public class Private_services : MonoBehaviour {
 
 			WWW request= new WWW(url,pData);
 			yield return request;
+			if (request.error != null) yield break;
 			var jd=SimpleJSON.JSON.Parse(request.text);
 			if (jd["status"].AsInt==1){
 			}
@@ -255,12 +257,13 @@ public class Private_services : MonoBehaviour {
 			jsonString.AddField ("unique", Game_Manager.unique_no);
 			jsonString.AddField ("name",Game_Manager.my_name);
 
-			byte[] pData = Encoding.ASCII.GetBytes(jsonString.ToString().ToCharArray());
+			byte[] pData = Encoding.UTF8.GetBytes(jsonString.ToString().ToCharArray());
 
 			WWW request= new WWW(url,pData);
 			yield return request;
 			if (request.error != null) {
 				Main_menu.instance.loading_pnael_down();
+				yield break;
 			}
 			var jd=SimpleJSON.JSON.Parse(request.text);
 			if (jd["status"].AsInt==1){
@@ -283,12 +286,13 @@ public class Private_services : MonoBehaviour {
 			jsonString.AddField ("unique", Game_Manager.unique_no);
 			jsonString.AddField ("name",Game_Manager.my_name);
 
-			byte[] pData = Encoding.ASCII.GetBytes(jsonString.ToString().ToCharArray());
+			byte[] pData = Encoding.UTF8.GetBytes(jsonString.ToString().ToCharArray());
 
 			WWW request= new WWW(url,pData);
 			yield return request;
 			if (request.error != null) {
 				Main_menu.instance.loading_pnael_down();
+				yield break;
 			}
 			var jd=SimpleJSON.JSON.Parse(request.text);
 			if (jd["status"].AsInt==1){
@@ -313,8 +317,9 @@ public class Private_services : MonoBehaviour {
 
 			WWW request= new WWW(url,pData);
 			yield return request;
-
-			// All four lists are cleared here, as www_settings.on_ok clears them.
+			// On a network error the lists keep their rows; else all four are cleared here, as
+			// www_settings.on_ok clears them.
+			if (request.error != null) yield break;
 			Game_Manager.list_comp_name.Clear();
 			Game_Manager.list_comp_score.Clear();
 			Game_Manager.list_multi_name.Clear();

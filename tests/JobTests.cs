@@ -79,11 +79,11 @@ public class JobTests
             play.Do("wait 3", "type input Al");
             play.Do("click Button_Handler.on_click_online_mul", "wait 0.5");
             Assert.False(Main_menu.instance.is_lodding_panel_open);
-            play.Do("type input Alma", "click Button_Handler.on_click_online_mul", "wait 0.5");
+            play.Do("type input Alméa", "click Button_Handler.on_click_online_mul", "wait 0.5");
             Assert.True(Main_menu.instance.is_lodding_panel_open);
             Play.Post("/vsmulti", "{\"unique\":\"entry\",\"score\":3}");
             play.Do("click Private_services.get_leader", "wait 0.5");
-            Assert.Equal("Alma", Game_Manager.list_multi_name[0]);
+            Assert.Equal("Alméa", Game_Manager.list_multi_name[0]);
             Assert.Contains("[toast] No Internet", play.Do("net off", "click Button_Handler.on_click_online_mul"));
         }
         using (Play play = new Play(version: "3", minimum: 4, latest: 4))

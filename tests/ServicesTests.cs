@@ -50,6 +50,10 @@ public class ServicesTests
             Assert.Equal(new[] { "9", "4" }, Game_Manager.list_comp_score);
             Assert.Equal(new[] { "Ada", "Owen", "Owen" }, Game_Manager.list_multi_name);
             Assert.Equal(new[] { "3", "0" }, Game_Manager.list_multi_score);
+            // A fetch that fails keeps the rows.
+            Private_services.instance._leaderboard_link += "_gone";
+            play.Do("click Private_services.get_leader", "wait 0.1");
+            Assert.Equal(new[] { "Ada", "Owen", "Owen" }, Game_Manager.list_comp_name);
         }
     }
 
