@@ -68,6 +68,10 @@ public class Game_Manager : MonoBehaviour
             // without a second manager.
             DontDestroyOnLoad(this);
         }
+        else
+        {
+            Destroy(gameObject);
+        }
     }
 
     void Start()

@@ -49,6 +49,15 @@ namespace UnityEngine
             go.kept = true;
         }
 
+        // The object and its children leave the scene at once, with no Start or Update to come.
+        public static void Destroy(Object obj)
+        {
+            GameObject go = (GameObject)obj;
+            go.destroyed = true;
+            Engine.objects.Remove(go);
+            foreach (Transform child in go.transform.children) Destroy(child.gameObject);
+        }
+
         public static Object FindObjectOfType(Type type)
         {
             foreach (GameObject go in Engine.objects)
