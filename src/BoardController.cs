@@ -113,10 +113,10 @@ public class BoardController : MonoBehaviour
 
         if (mode == 1)
         {
-            yellowe_dice.gameObject.SetActive(false);
-            red_dice.gameObject.SetActive(false);
-            green_dice.gameObject.SetActive(false);
-            blue_dice.gameObject.SetActive(false);
+            yellowe_dice.SetActive(false);
+            red_dice.SetActive(false);
+            green_dice.SetActive(false);
+            blue_dice.SetActive(false);
             yellowe_dice.transform.parent.gameObject.SetActive(false);
             red_dice.transform.parent.gameObject.SetActive(false);
             blue_dice.transform.parent.gameObject.SetActive(false);
@@ -196,7 +196,7 @@ public class BoardController : MonoBehaviour
             turn = 0;
             if (mode == 1)
             {
-                yellowe_dice.gameObject.SetActive(true);
+                yellowe_dice.SetActive(true);
             }
         }
         if (mode == 2)
@@ -408,11 +408,11 @@ public class BoardController : MonoBehaviour
             {
                 if (i == turn)
                 {
-                    master_dice[i].gameObject.SetActive(true);
+                    master_dice[i].SetActive(true);
                 }
                 else
                 {
-                    master_dice[i].gameObject.SetActive(false);
+                    master_dice[i].SetActive(false);
                 }
             }
         }
@@ -645,7 +645,7 @@ public class BoardController : MonoBehaviour
                 just_killed = false;
                 post_anim();
             }
-            else if (isKill)
+            else
             {
                 just_killed = true;
                 pre_kill();
@@ -715,7 +715,7 @@ public class BoardController : MonoBehaviour
                 else
                 {
                     computer_gameover_text1.text = "You won the game";
-                    computer_gameover_text2.text = "Points win : "+(1);
+                    computer_gameover_text2.text = "Points win : 1";
                     PlayerPrefs.SetInt("comp_score", PlayerPrefs.GetInt("comp_score") + 1);
                 }
                 game_over_panel.GetComponent<RectTransform>().DOScale(Vector3.one, 0.25f);
@@ -733,7 +733,7 @@ public class BoardController : MonoBehaviour
                     else
                     {
                         computer_gameover_text1.text = "You won the game";
-                        computer_gameover_text2.text = "Points win : "+(1);
+                        computer_gameover_text2.text = "Points win : 1";
                     }
                     game_over_panel.GetComponent<RectTransform>().DOScale(Vector3.one, 0.25f);
                     is_gameover_open = true;
@@ -927,7 +927,6 @@ public class BoardController : MonoBehaviour
         else if (to_kill[kill_counter].GetComponent<token>().position == 1)
         {
             to_kill[kill_counter].transform.GetChild(2).gameObject.SetActive(false);
-            int temp_position = to_kill[kill_counter].transform.GetComponent<token>().position;
              to_kill[kill_counter].transform.GetComponent<token>().position--;
              to_kill[kill_counter].transform.DOMove(box_Master_List[killed_box_no[kill_counter]][0].transform.position, 0.1f).SetEase(Ease.Linear).OnComplete(move_to_home);
            
@@ -970,38 +969,34 @@ public class BoardController : MonoBehaviour
     public void token_pos_adjust()
     {
         Vector2 temp_pos = token_to_move.transform.position;
-        List<GameObject> temp_list = new List<GameObject>();
-        temp_list.Clear();
-        int count_tokens = 0;
+        List<GameObject> same_square = new List<GameObject>();
         for (int i = 0; i < token_Master_List.Count; i++)
         {
             for (int j = 0; j < 4; j++)
             {
                 if (token_Master_List[i][j].GetComponent<token>().adjust_no == token_to_move.GetComponent<token>().adjust_no && token_to_move.GetComponent<token>().adjust_no != 0)
                 {
-                    temp_list.Add(token_Master_List[i][j]);
-                    count_tokens++;
+                    same_square.Add(token_Master_List[i][j]);
                 }
             }
         }
-        count_tokens = temp_list.Count;
-        if (count_tokens > 1)
+        if (same_square.Count > 1)
         {
             // n pieces sharing a square (same non-zero adjust_no) are spread evenly over 0.66
             // units and shrunk. With n = 2, the gap is 0.22, so x offsets are -0.11 and +0.11 from
             // the moving piece's x.
-            float divide_value = (0.66f) / (temp_list.Count + 1);
-            for (int i = 0; i < temp_list.Count; i++)
+            float divide_value = 0.66f / (same_square.Count + 1);
+            for (int i = 0; i < same_square.Count; i++)
             {
-                temp_list[i].transform.position = new Vector3(temp_pos.x - 0.33f + (i + 1) * (divide_value), temp_list[i].transform.position.y, temp_list[i].transform.position.z);
-                temp_list[i].transform.localScale = new Vector3((1.353698f / (temp_list.Count * 0.55f)), (1.406136f / (temp_list.Count * 0.525f)), (1f / (temp_list.Count * 0.55f)));
+                same_square[i].transform.position = new Vector3(temp_pos.x - 0.33f + (i + 1) * divide_value, same_square[i].transform.position.y, same_square[i].transform.position.z);
+                same_square[i].transform.localScale = new Vector3((1.353698f / (same_square.Count * 0.55f)), (1.406136f / (same_square.Count * 0.525f)), (1f / (same_square.Count * 0.55f)));
             }
         }
     }
 
-    public void release_scalling(GameObject abc)
+    public void release_scalling(GameObject leaving_token)
     {
-        Vector3 temp_pos = abc.transform.position;
+        Vector3 temp_pos = leaving_token.transform.position;
 
         for (int i = 0; i < box_Master_List.Count; i++)
         {
@@ -1010,52 +1005,46 @@ public class BoardController : MonoBehaviour
                 // The piece leaving is dropped from its square's group. The rest are spread again
                 // around the square's own position, taken from the last box with the same
                 // adjust_no.
-                if (box_Master_List[i][j].GetComponent<box_script>().adjust_no == abc.GetComponent<token>().adjust_no && abc.GetComponent<token>().adjust_no != 0)
+                if (box_Master_List[i][j].GetComponent<box_script>().adjust_no == leaving_token.GetComponent<token>().adjust_no && leaving_token.GetComponent<token>().adjust_no != 0)
                 {
                     temp_pos = box_Master_List[i][j].transform.position;
                 }
             }
         }
-        List<GameObject> temp_list = new List<GameObject>();
-        temp_list.Clear();
-        int count_tokens = 0;
+        List<GameObject> same_square = new List<GameObject>();
         for (int i = 0; i < token_Master_List.Count; i++)
         {
             for (int j = 0; j < 4; j++)
             {
-                if (token_Master_List[i][j].GetComponent<token>().adjust_no == abc.GetComponent<token>().adjust_no && abc.GetComponent<token>().adjust_no != 0)
+                if (token_Master_List[i][j].GetComponent<token>().adjust_no == leaving_token.GetComponent<token>().adjust_no && leaving_token.GetComponent<token>().adjust_no != 0)
                 {
-                    temp_list.Add(token_Master_List[i][j]);
-                    count_tokens++;
+                    same_square.Add(token_Master_List[i][j]);
                 }
             }
         }
-        for (int i = 0; i < temp_list.Count; i++)
+        for (int i = 0; i < same_square.Count; i++)
         {
-            if (temp_list[i] == abc)
+            if (same_square[i] == leaving_token)
             {
-                temp_list.RemoveAt(i);
-                count_tokens--;
+                same_square.RemoveAt(i);
                 break;
             }
         }
-        count_tokens = temp_list.Count;
-        if (count_tokens > 1)
+        if (same_square.Count > 1)
         {
-            float divide_value = (0.66f) / (temp_list.Count + 1);
-            for (int i = 0; i < temp_list.Count; i++)
+            float divide_value = 0.66f / (same_square.Count + 1);
+            for (int i = 0; i < same_square.Count; i++)
             {
-                temp_list[i].transform.position = new Vector3(temp_pos.x - 0.33f + (i + 1) * (divide_value), temp_list[i].transform.position.y, temp_list[i].transform.position.z);
-                temp_list[i].transform.localScale = new Vector3((1.353698f / (temp_list.Count * 0.55f)), (1.406136f / (temp_list.Count * 0.525f)), (1f / (temp_list.Count * 0.55f)));
+                same_square[i].transform.position = new Vector3(temp_pos.x - 0.33f + (i + 1) * divide_value, same_square[i].transform.position.y, same_square[i].transform.position.z);
+                same_square[i].transform.localScale = new Vector3((1.353698f / (same_square.Count * 0.55f)), (1.406136f / (same_square.Count * 0.525f)), (1f / (same_square.Count * 0.55f)));
             }
         }
-        else if (count_tokens == 1)
+        else if (same_square.Count == 1)
         {
-            float divide_value = (0.66f) / (temp_list.Count + 1);
-            for (int i = 0; i < temp_list.Count; i++)
+            for (int i = 0; i < same_square.Count; i++)
             {
-                temp_list[i].transform.position = new Vector3(temp_pos.x, temp_pos.y, temp_pos.z);
-                temp_list[i].transform.localScale = new Vector3(1.353698f, 1.406136f, 1f);
+                same_square[i].transform.position = temp_pos;
+                same_square[i].transform.localScale = new Vector3(1.353698f, 1.406136f, 1f);
             }
         }
     }
@@ -1162,17 +1151,17 @@ public class BoardController : MonoBehaviour
         GameObject computer = GameObject.Find("computer");
         for (int i = 0; i < 4; i++)
         {
-            GameObject temmp = Instantiate(prefab_yellow_token, yellow_home[i].transform.position, Quaternion.identity);
-            yellow_token.Add(temmp);
+            GameObject new_token = Instantiate(prefab_yellow_token, yellow_home[i].transform.position, Quaternion.identity);
+            yellow_token.Add(new_token);
             yellow_home[i].GetComponent<box_script>().home_pos = 1;
-            temmp.GetComponent<token>().his_home = yellow_home[i];
+            new_token.GetComponent<token>().his_home = yellow_home[i];
         }
         for (int i = 0; i < 4; i++)
         {
-            GameObject temmp = Instantiate(prefab_red_token, red_home[i].transform.position, Quaternion.identity);
-            red_token.Add(temmp);
+            GameObject new_token = Instantiate(prefab_red_token, red_home[i].transform.position, Quaternion.identity);
+            red_token.Add(new_token);
             red_home[i].GetComponent<box_script>().home_pos = 1;
-            temmp.GetComponent<token>().his_home = red_home[i];
+            new_token.GetComponent<token>().his_home = red_home[i];
         }
         token_Master_List.Add(yellow_token);
         token_Master_List.Add(red_token);
@@ -1199,8 +1188,6 @@ public class BoardController : MonoBehaviour
 
     public void initial_setup()
     {
-        int index = 0;
-
         if (total_player == 2)
         {
             turn_int.Add(0);
@@ -1213,26 +1200,22 @@ public class BoardController : MonoBehaviour
             player2.name = Game_Manager.instance.player2_name;
             player1.name = Game_Manager.instance.player1_name;
 
-            index = 0;
             for (int i = 0; i < 4; i++)
             {
-                GameObject temmp = Instantiate(prefab_red_token, red_home[i].transform.position, Quaternion.identity);
-                red_token.Add(temmp.gameObject);
-                temmp.GetComponent<token>().token_id = index + 1;
-                index++;
+                GameObject new_token = Instantiate(prefab_red_token, red_home[i].transform.position, Quaternion.identity);
+                red_token.Add(new_token);
+                new_token.GetComponent<token>().token_id = i + 1;
                 red_home[i].GetComponent<box_script>().home_pos = 1;
-                temmp.GetComponent<token>().his_home = red_home[i];
+                new_token.GetComponent<token>().his_home = red_home[i];
             }
 
-            index = 0;
             for (int i = 0; i < 4; i++)
             {
-                GameObject temmp = Instantiate(prefab_yellow_token, yellow_home[i].transform.position, Quaternion.identity);
-                yellow_token.Add(temmp.gameObject);
-                temmp.GetComponent<token>().token_id = index + 1;
-                index++;
+                GameObject new_token = Instantiate(prefab_yellow_token, yellow_home[i].transform.position, Quaternion.identity);
+                yellow_token.Add(new_token);
+                new_token.GetComponent<token>().token_id = i + 1;
                 yellow_home[i].GetComponent<box_script>().home_pos = 1;
-                temmp.GetComponent<token>().his_home = yellow_home[i];
+                new_token.GetComponent<token>().his_home = yellow_home[i];
             }
 
 
@@ -1278,38 +1261,32 @@ public class BoardController : MonoBehaviour
             player1.name = Game_Manager.instance.player1_name;
             player3.name = Game_Manager.instance.player3_name;
 
-            index = 0;
             for (int i = 0; i < 4; i++)
             {
-                GameObject temmp = Instantiate(prefab_red_token, red_home[i].transform.position, Quaternion.identity);
-                red_token.Add(temmp.gameObject);
-                temmp.GetComponent<token>().token_id = index + 1;
-                index++;
+                GameObject new_token = Instantiate(prefab_red_token, red_home[i].transform.position, Quaternion.identity);
+                red_token.Add(new_token);
+                new_token.GetComponent<token>().token_id = i + 1;
                 red_home[i].GetComponent<box_script>().home_pos = 1;
-                temmp.GetComponent<token>().his_home = red_home[i];
+                new_token.GetComponent<token>().his_home = red_home[i];
             }
 
-            index = 0;
             for (int i = 0; i < 4; i++)
             {
-                GameObject temmp = Instantiate(prefab_yellow_token, yellow_home[i].transform.position, Quaternion.identity);
-                yellow_token.Add(temmp.gameObject);
-                temmp.GetComponent<token>().token_id = index + 1;
-                index++;
+                GameObject new_token = Instantiate(prefab_yellow_token, yellow_home[i].transform.position, Quaternion.identity);
+                yellow_token.Add(new_token);
+                new_token.GetComponent<token>().token_id = i + 1;
                 yellow_home[i].GetComponent<box_script>().home_pos = 1;
-                temmp.GetComponent<token>().his_home = yellow_home[i];
+                new_token.GetComponent<token>().his_home = yellow_home[i];
 
             }
-            index = 0;
           
             for (int i = 0; i < 4; i++)
             {
-                GameObject temmp = Instantiate(prefab_green_token, green_home[i].transform.position, Quaternion.identity);
-                green_token.Add(temmp.gameObject);
-                temmp.GetComponent<token>().token_id = index + 1;
-                index++;
+                GameObject new_token = Instantiate(prefab_green_token, green_home[i].transform.position, Quaternion.identity);
+                green_token.Add(new_token);
+                new_token.GetComponent<token>().token_id = i + 1;
                 green_home[i].GetComponent<box_script>().home_pos = 1;
-                temmp.GetComponent<token>().his_home = green_home[i];
+                new_token.GetComponent<token>().his_home = green_home[i];
 
             }
 
@@ -1365,48 +1342,40 @@ public class BoardController : MonoBehaviour
             player3.name = Game_Manager.instance.player3_name;
             player4.name = Game_Manager.instance.player4_name;
 
-            index = 0;
             for (int i = 0; i < 4; i++)
             {
-                GameObject temmp = Instantiate(prefab_red_token, red_home[i].transform.position, Quaternion.identity);
-                red_token.Add(temmp.gameObject);
-                temmp.GetComponent<token>().token_id = index + 1;
-                index++;
+                GameObject new_token = Instantiate(prefab_red_token, red_home[i].transform.position, Quaternion.identity);
+                red_token.Add(new_token);
+                new_token.GetComponent<token>().token_id = i + 1;
                 red_home[i].GetComponent<box_script>().home_pos = 1;
-                temmp.GetComponent<token>().his_home = red_home[i];
+                new_token.GetComponent<token>().his_home = red_home[i];
             }
 
-            index = 0;
             for (int i = 0; i < 4; i++)
             {
-                GameObject temmp = Instantiate(prefab_yellow_token, yellow_home[i].transform.position, Quaternion.identity);
-                yellow_token.Add(temmp.gameObject);
-                temmp.GetComponent<token>().token_id = index + 1;
-                index++;
+                GameObject new_token = Instantiate(prefab_yellow_token, yellow_home[i].transform.position, Quaternion.identity);
+                yellow_token.Add(new_token);
+                new_token.GetComponent<token>().token_id = i + 1;
                 yellow_home[i].GetComponent<box_script>().home_pos = 1;
-                temmp.GetComponent<token>().his_home = yellow_home[i];
+                new_token.GetComponent<token>().his_home = yellow_home[i];
 
             }
-            index = 0;
             for (int i = 0; i < 4; i++)
             {
-                GameObject temmp = Instantiate(prefab_green_token, green_home[i].transform.position, Quaternion.identity);
-                green_token.Add(temmp.gameObject);
-                temmp.GetComponent<token>().token_id = index + 1;
-                index++;
+                GameObject new_token = Instantiate(prefab_green_token, green_home[i].transform.position, Quaternion.identity);
+                green_token.Add(new_token);
+                new_token.GetComponent<token>().token_id = i + 1;
                 green_home[i].GetComponent<box_script>().home_pos = 1;
-                temmp.GetComponent<token>().his_home = green_home[i];
+                new_token.GetComponent<token>().his_home = green_home[i];
 
             }
-            index = 0;
             for (int i = 0; i < 4; i++)
             {
-                GameObject temmp = Instantiate(prefab_blue_token, blue_home[i].transform.position, Quaternion.identity);
-                blue_token.Add(temmp.gameObject);
-                temmp.GetComponent<token>().token_id = index + 1;
-                index++;
+                GameObject new_token = Instantiate(prefab_blue_token, blue_home[i].transform.position, Quaternion.identity);
+                blue_token.Add(new_token);
+                new_token.GetComponent<token>().token_id = i + 1;
                 blue_home[i].GetComponent<box_script>().home_pos = 1;
-                temmp.GetComponent<token>().his_home = blue_home[i];
+                new_token.GetComponent<token>().his_home = blue_home[i];
 
             }
 
@@ -1502,18 +1471,18 @@ public class BoardController : MonoBehaviour
 
     public void pick_token(int token_no)
     {
-        int counter;
+        int oppo_index;
         // The opponent's colour list is the one not indexed by my_turn: index 0 when my_turn is 1,
         // and index 1 otherwise. Two online players are assumed.
         if (my_turn == 1)
-            counter=0;
+            oppo_index=0;
         else 
-        counter=1;
+        oppo_index=1;
         for (int i = 0; i < 4; i++)
         {
-            if (token_Master_List[counter][i].GetComponent<token>().token_id == token_no)
+            if (token_Master_List[oppo_index][i].GetComponent<token>().token_id == token_no)
             {
-                move_token(token_Master_List[counter][i].gameObject);
+                move_token(token_Master_List[oppo_index][i]);
                 break;
             }
         }
@@ -1557,10 +1526,10 @@ public class BoardController : MonoBehaviour
         // first, and next_turn clears the whole queue.
         if (cache_list.Count != 0)
         {
-            var temp = SimpleJSON.JSON.Parse(cache_list[0]);
-            if (temp["result"].AsInt == 1)//roll dice event
+            var message = SimpleJSON.JSON.Parse(cache_list[0]);
+            if (message["result"].AsInt == 1)//roll dice event
             {
-                int dice_value = temp["dice"].AsInt;
+                int dice_value = message["dice"].AsInt;
                 // Dice values outside 1-6 are ignored, so dice_Sprite_List[die - 1] stays within
                 // range.
                 if (dice_value >= 1 && dice_value <= 6)
@@ -1569,10 +1538,10 @@ public class BoardController : MonoBehaviour
                     rollDie();
                 }
             }
-            if(temp["result"].AsInt==2)
+            if(message["result"].AsInt==2)
             {
-                int temmmp=temp["token"].AsInt;
-                pick_token(temmmp);
+                int token_no=message["token"].AsInt;
+                pick_token(token_no);
             }
             
         }
