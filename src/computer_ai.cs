@@ -47,9 +47,9 @@ public class computer_ai : MonoBehaviour
     }
     public bool direct_kill()
     {
-        GameObject temp_token;
+        GameObject target_token;
         GameObject my_token;        
-        int extra = 0;
+        int target_pos = 0;
 
         for (int j = 0; j < 4; j++)
         {
@@ -63,14 +63,14 @@ public class computer_ai : MonoBehaviour
                     for (int i = 0; i < 4; i++)
                     {
                         // Targets are always the human's tokens in list 0.
-                        temp_token = BoardController.instance.token_Master_List[0][i];
+                        target_token = BoardController.instance.token_Master_List[0][i];
 
-                        if (!temp_token.transform.GetComponent<token>().is_dead)
+                        if (!target_token.transform.GetComponent<token>().is_dead)
                         {
-                            if (!temp_token.GetComponent<token>().is_won)
+                            if (!target_token.GetComponent<token>().is_won)
                             {
-                                extra = temp_token.GetComponent<token>().token_ai_pos;
-                                switch (extra)
+                                target_pos = target_token.GetComponent<token>().token_ai_pos;
+                                switch (target_pos)
                                 {
                                     // These positions are skipped as targets, so a token standing
                                     // on one of them is never chosen for a kill.
@@ -97,12 +97,12 @@ public class computer_ai : MonoBehaviour
                                         {
                                             // Positions 53 and above are past the shared loop and
                                             // cannot be hit.
-                                            if (extra < 53)
+                                            if (target_pos < 53)
                                             {
                                                 // Hits only when the roll lands exactly on the
                                                 // target, e.g. at 20 with a die of 4 a target on 24
                                                 // qualifies.
-                                                if ((my_token.transform.GetComponent<token>().token_ai_pos + BoardController.instance.die) == (temp_token.GetComponent<token>().token_ai_pos))
+                                                if ((my_token.transform.GetComponent<token>().token_ai_pos + BoardController.instance.die) == (target_token.GetComponent<token>().token_ai_pos))
                                                 {
                                                     BoardController.instance.move_token(my_token);
                                                     return true;
@@ -129,7 +129,7 @@ public class computer_ai : MonoBehaviour
     public bool behind_6_anyway()
     {
         GameObject temp_token;
-        int safe_box = 0;
+        int token_pos = 0;
 
         for (int j = 0; j < 4; j++)
         {
@@ -138,8 +138,8 @@ public class computer_ai : MonoBehaviour
             if (temp_token.GetComponent<token>().is_eligible)
             {
 
-                safe_box = temp_token.GetComponent<token>().token_ai_pos;
-                switch (safe_box)
+                token_pos = temp_token.GetComponent<token>().token_ai_pos;
+                switch (token_pos)
                 {
                     case 27:
                         break;
@@ -165,13 +165,13 @@ public class computer_ai : MonoBehaviour
 
                     default:
                         {
-                            if (safe_box < 53)
+                            if (token_pos < 53)
                             {
                                 // Moves a token that has a human token within 6 squares behind it
                                 // and none in reach ahead.
                                 if ( (check_for_behind(temp_token, 6)) && (!check_for_ahead(temp_token)) )
                                 {
-                                    BoardController.instance.move_token(temp_token.gameObject);
+                                    BoardController.instance.move_token(temp_token);
 
                                     return true;
                                 }
@@ -190,9 +190,9 @@ public class computer_ai : MonoBehaviour
 
     public bool direct_safe_oppo_behind_6()
     {
-        GameObject temp_token, my_token;
-        int extra = 0;
-        int safe_box = 0;
+        GameObject temp_token, oppo_token;
+        int landing_pos = 0;
+        int token_pos = 0;
 
         for (int j = 0; j < 4; j++)
         {
@@ -201,8 +201,8 @@ public class computer_ai : MonoBehaviour
             if (temp_token.GetComponent<token>().is_eligible)
             {               
 
-                safe_box = temp_token.GetComponent<token>().token_ai_pos;
-                switch (safe_box)
+                token_pos = temp_token.GetComponent<token>().token_ai_pos;
+                switch (token_pos)
                 {
                     case 27:
                         break;
@@ -227,14 +227,14 @@ public class computer_ai : MonoBehaviour
 
                     default:
                         {
-                            if (safe_box < 53)
+                            if (token_pos < 53)
                             {
                                 bool lands_safe;
 
                                 // Destination square; any value above 52 counts as safe because it
                                 // has left the shared loop.
-                                extra = temp_token.GetComponent<token>().token_ai_pos + BoardController.instance.die;
-                                switch (extra)
+                                landing_pos = temp_token.GetComponent<token>().token_ai_pos + BoardController.instance.die;
+                                switch (landing_pos)
                                 {
                                     case 27:
                                     case 35:
@@ -249,7 +249,7 @@ public class computer_ai : MonoBehaviour
                                         break;
 
                                     default:
-                                        lands_safe = extra > 52;
+                                        lands_safe = landing_pos > 52;
                                         break;
                                 }
 
@@ -257,23 +257,23 @@ public class computer_ai : MonoBehaviour
                                 {
                                     for (int i = 0; i < 4; i++)
                                     {
-                                        my_token = BoardController.instance.token_Master_List[0][i];
+                                        oppo_token = BoardController.instance.token_Master_List[0][i];
 
-                                        if (!my_token.GetComponent<token>().is_dead)
+                                        if (!oppo_token.GetComponent<token>().is_dead)
                                         {
-                                            if (!my_token.GetComponent<token>().is_won)
+                                            if (!oppo_token.GetComponent<token>().is_won)
                                             {
-                                                if (my_token.GetComponent<token>().token_ai_pos != 0)
+                                                if (oppo_token.GetComponent<token>().token_ai_pos != 0)
                                                 {
                                                     int distance;
                                                     // Positive distance up to 6 means the human token is
                                                     // close behind. -46 to -51 covers the same gap
                                                     // across the wrap, e.g. 2 - 50 = -48.
-                                                    distance = temp_token.GetComponent<token>().token_ai_pos - my_token.GetComponent<token>().token_ai_pos;
+                                                    distance = temp_token.GetComponent<token>().token_ai_pos - oppo_token.GetComponent<token>().token_ai_pos;
 
                                                     if ((distance <= 6 && distance > 0) || (distance <= -46 && distance >= -51))
                                                     {
-                                                        BoardController.instance.move_token(temp_token.gameObject);
+                                                        BoardController.instance.move_token(temp_token);
 
                                                         return true;
                                                     }
@@ -299,8 +299,8 @@ public class computer_ai : MonoBehaviour
     {
         GameObject temp_token;
        
-        int extra = 0;
-        int safe_box = 0;
+        int landing_pos = 0;
+        int token_pos = 0;
 
         for (int j = 0; j < 4; j++)
         {
@@ -310,8 +310,8 @@ public class computer_ai : MonoBehaviour
             {
 
                
-                safe_box = temp_token.GetComponent<token>().token_ai_pos;
-                switch (safe_box)
+                token_pos = temp_token.GetComponent<token>().token_ai_pos;
+                switch (token_pos)
                 {
                     case 27:
                         break;
@@ -336,12 +336,12 @@ public class computer_ai : MonoBehaviour
 
                     default:
                         {
-                            if (safe_box < 53)
+                            if (token_pos < 53)
                             {
                                 bool lands_safe;
 
-                                extra = temp_token.GetComponent<token>().token_ai_pos + BoardController.instance.die;
-                                switch (extra)
+                                landing_pos = temp_token.GetComponent<token>().token_ai_pos + BoardController.instance.die;
+                                switch (landing_pos)
                                 {
                                     case 27:
                                     case 35:
@@ -356,13 +356,13 @@ public class computer_ai : MonoBehaviour
                                         break;
 
                                     default:
-                                        lands_safe = extra > 52;
+                                        lands_safe = landing_pos > 52;
                                         break;
                                 }
 
                                 if (lands_safe)
                                 {
-                                    BoardController.instance.move_token(temp_token.gameObject);
+                                    BoardController.instance.move_token(temp_token);
 
                                     return true;
                                 }
@@ -394,7 +394,7 @@ public class computer_ai : MonoBehaviour
                 // earlier applied.
                 if (position > 52)
                 {
-                    BoardController.instance.move_token(temp_token.gameObject);
+                    BoardController.instance.move_token(temp_token);
 
                     return true;
                 }
@@ -421,7 +421,7 @@ public class computer_ai : MonoBehaviour
 
                 if (temp_token.GetComponent<token>().is_eligible)
                 {
-                    BoardController.instance.move_token(temp_token.gameObject);
+                    BoardController.instance.move_token(temp_token);
 
                     return true;
                 }
@@ -435,7 +435,7 @@ public class computer_ai : MonoBehaviour
     public bool move_anyone_dont_go_ahead_of_anyone()
     {
         GameObject temp_token, near_ahead;
-        int extra;
+        int token_pos;
         for (int i = 0; i < 4; i++)
         {
             temp_token = BoardController.instance.token_Master_List[1][i];
@@ -443,16 +443,16 @@ public class computer_ai : MonoBehaviour
             if (temp_token.GetComponent<token>().is_eligible)
             {
                
-                extra= temp_token.GetComponent<token>().token_ai_pos;
+                token_pos= temp_token.GetComponent<token>().token_ai_pos;
 
                 near_ahead = check_for_nearest_ahead(temp_token);
                 if (near_ahead != null)
                 {
                     // Moves only when the roll does not pass the nearest human token ahead,
                     // landing on it at most.
-                    if (BoardController.instance.die + extra <= near_ahead.GetComponent<token>().token_ai_pos)
+                    if (BoardController.instance.die + token_pos <= near_ahead.GetComponent<token>().token_ai_pos)
                     {
-                        BoardController.instance.move_token(temp_token.gameObject);
+                        BoardController.instance.move_token(temp_token);
 
                         return true;
 
@@ -470,7 +470,7 @@ public class computer_ai : MonoBehaviour
     public bool any1_ahead_6_and_not_behind_on_safe()
     {
         GameObject temp_token = null, nearest_ahead;
-        int safe_box;
+        int token_pos;
 
         for (int i = 0; i < 4; i++)
         {
@@ -479,8 +479,8 @@ public class computer_ai : MonoBehaviour
             if (temp_token.GetComponent<token>().is_eligible)
             {
 
-                safe_box = temp_token.GetComponent<token>().token_ai_pos;
-                switch (safe_box)
+                token_pos = temp_token.GetComponent<token>().token_ai_pos;
+                switch (token_pos)
                 {
                     case 27:
                     case 35:
@@ -501,14 +501,14 @@ public class computer_ai : MonoBehaviour
 
                                 // Applies only to tokens on a listed square with a human token 0
                                 // to 6 ahead and none within 7 behind.
-                                if ( (nearest_ahead.GetComponent<token>().token_ai_pos - safe_box >= 0 &&
-                                        nearest_ahead.GetComponent<token>().token_ai_pos - safe_box <= 6) &&
+                                if ( (nearest_ahead.GetComponent<token>().token_ai_pos - token_pos >= 0 &&
+                                        nearest_ahead.GetComponent<token>().token_ai_pos - token_pos <= 6) &&
 
-                                    (BoardController.instance.die + safe_box <= nearest_ahead.GetComponent<token>().token_ai_pos) &&
+                                    (BoardController.instance.die + token_pos <= nearest_ahead.GetComponent<token>().token_ai_pos) &&
 
                                     (!check_for_behind(temp_token, 7)) )
                                 {
-                                    BoardController.instance.move_token(temp_token.gameObject);
+                                    BoardController.instance.move_token(temp_token);
 
                                     return true;
 
@@ -544,8 +544,8 @@ public class computer_ai : MonoBehaviour
 
             if (temp_token.GetComponent<token>().is_eligible)
             {
-                int safe_box;
-                safe_box = temp_token.GetComponent<token>().token_ai_pos;
+                int token_pos;
+                token_pos = temp_token.GetComponent<token>().token_ai_pos;
 
                 nearest_ahead = check_for_nearest_ahead(temp_token);
 
@@ -554,13 +554,13 @@ public class computer_ai : MonoBehaviour
                 {
 
 
-                    if ((nearest_ahead.GetComponent<token>().token_ai_pos - safe_box >= 0
-                        && nearest_ahead.GetComponent<token>().token_ai_pos - safe_box <= 6))
+                    if ((nearest_ahead.GetComponent<token>().token_ai_pos - token_pos >= 0
+                        && nearest_ahead.GetComponent<token>().token_ai_pos - token_pos <= 6))
 
                     {
-                        if (BoardController.instance.die + safe_box <= nearest_ahead.GetComponent<token>().token_ai_pos)
+                        if (BoardController.instance.die + token_pos <= nearest_ahead.GetComponent<token>().token_ai_pos)
                         {
-                            BoardController.instance.move_token(temp_token.gameObject);
+                            BoardController.instance.move_token(temp_token);
                             return true;
 
                         }
@@ -680,7 +680,7 @@ public class computer_ai : MonoBehaviour
         int token_pos=0;
         token_pos = (temp_token.GetComponent<token>().token_ai_pos);
 
-        GameObject my_token;
+        GameObject oppo_token;
         int chk_token_pos = 0;
         
 
@@ -689,16 +689,16 @@ public class computer_ai : MonoBehaviour
         { 
             for (int j = 0; j < 4; j++)
             {
-                my_token = BoardController.instance.token_Master_List[0][j];
+                oppo_token = BoardController.instance.token_Master_List[0][j];
 
-                if (!my_token.GetComponent<token>().is_dead)
+                if (!oppo_token.GetComponent<token>().is_dead)
                 {
-                    if (!my_token.GetComponent<token>().is_won)
+                    if (!oppo_token.GetComponent<token>().is_won)
                     {
                         // Position 0 is treated as off the board and ignored.
-                        if(my_token.GetComponent<token>().token_ai_pos != 0)
+                        if(oppo_token.GetComponent<token>().token_ai_pos != 0)
                         {
-                            chk_token_pos = my_token.GetComponent<token>().token_ai_pos;
+                            chk_token_pos = oppo_token.GetComponent<token>().token_ai_pos;
 
                             if (token_pos + die_no == chk_token_pos)
                             {
@@ -724,7 +724,7 @@ public class computer_ai : MonoBehaviour
     {
         int token_pos=0, new_pos=0;
         token_pos = (temp_token.GetComponent<token>().token_ai_pos);
-        GameObject my_token;
+        GameObject oppo_token;
         int chk_token_pos = 0;
 
         // Wraps the 52-square loop: at 3 looking back 6, new_pos is 52 - 6 + 3 = 49, so squares 49
@@ -740,15 +740,15 @@ public class computer_ai : MonoBehaviour
 
         for (int j = 0; j < 4; j++)
         {
-            my_token = BoardController.instance.token_Master_List[0][j];
+            oppo_token = BoardController.instance.token_Master_List[0][j];
 
-            if (!my_token.GetComponent<token>().is_dead)
+            if (!oppo_token.GetComponent<token>().is_dead)
             {
-                if (!my_token.GetComponent<token>().is_won)
+                if (!oppo_token.GetComponent<token>().is_won)
                 {
-                    if (my_token.GetComponent<token>().token_ai_pos != 0)
+                    if (oppo_token.GetComponent<token>().token_ai_pos != 0)
                     {
-                        chk_token_pos = my_token.GetComponent<token>().token_ai_pos;
+                        chk_token_pos = oppo_token.GetComponent<token>().token_ai_pos;
 
                         if (token_pos > box)
                         {
@@ -785,7 +785,7 @@ public class computer_ai : MonoBehaviour
         int token_pos;
         token_pos = (temp_token.GetComponent<token>().token_ai_pos);
 
-        GameObject my_token;
+        GameObject oppo_token;
         int chk_token_pos = 0;
 
 
@@ -795,19 +795,19 @@ public class computer_ai : MonoBehaviour
         {
             for (int j = 0; j < 4; j++)
             {
-                my_token = BoardController.instance.token_Master_List[0][j];
+                oppo_token = BoardController.instance.token_Master_List[0][j];
 
-                if (!my_token.GetComponent<token>().is_dead)
+                if (!oppo_token.GetComponent<token>().is_dead)
                 {
-                    if (!my_token.GetComponent<token>().is_won)
+                    if (!oppo_token.GetComponent<token>().is_won)
                     {
-                        if (my_token.GetComponent<token>().token_ai_pos != 0)
+                        if (oppo_token.GetComponent<token>().token_ai_pos != 0)
                         {
-                            chk_token_pos = my_token.GetComponent<token>().token_ai_pos;
+                            chk_token_pos = oppo_token.GetComponent<token>().token_ai_pos;
 
                             if (i == chk_token_pos)
                             {
-                                return my_token;
+                                return oppo_token;
                             }
                         }
                     }
