@@ -52,12 +52,12 @@ public class Private_services : MonoBehaviour {
 	{
 
 			string url = _ads_settings;
-			JSONObject jsonString = new JSONObject ();
-			jsonString.AddField ("version", Game_Manager.instance.game_version);
+			JSONObject json_body = new JSONObject ();
+			json_body.AddField ("version", Game_Manager.instance.game_version);
 
 			// ASCII is enough for this body, which holds only numbers; the bodies that carry the
 			// player's name are encoded as UTF-8, so no letter of it is lost.
-			byte[] pData = Encoding.ASCII.GetBytes(jsonString.ToString().ToCharArray());
+			byte[] pData = Encoding.ASCII.GetBytes(json_body.ToString());
 
 			WWW request= new WWW(url,pData);
 			yield return request;
@@ -100,10 +100,10 @@ public class Private_services : MonoBehaviour {
 	{
 
 		string url = _ads_settings;
-		JSONObject jsonString = new JSONObject ();
-		jsonString.AddField ("version", Game_Manager.instance.game_version);
+		JSONObject json_body = new JSONObject ();
+		json_body.AddField ("version", Game_Manager.instance.game_version);
 
-		byte[] pData = Encoding.ASCII.GetBytes(jsonString.ToString().ToCharArray());
+		byte[] pData = Encoding.ASCII.GetBytes(json_body.ToString());
 
 		WWW request= new WWW(url,pData);
 		yield return request;
@@ -148,10 +148,10 @@ public class Private_services : MonoBehaviour {
 	{
 
 			string url = _vs_comp_get_set;
-			JSONObject jsonString = new JSONObject ();
-			jsonString.AddField ("unique", Game_Manager.unique_no);
+			JSONObject json_body = new JSONObject ();
+			json_body.AddField ("unique", Game_Manager.unique_no);
 
-			byte[] pData = Encoding.ASCII.GetBytes(jsonString.ToString().ToCharArray());
+			byte[] pData = Encoding.ASCII.GetBytes(json_body.ToString());
 
 			WWW request= new WWW(url,pData);
 			yield return request;
@@ -173,20 +173,20 @@ public class Private_services : MonoBehaviour {
 			}
 	}
 
-	public void set_computer(int a)
+	public void set_computer(int score)
 	{
-		StartCoroutine(set_comp_score(a));
+		StartCoroutine(set_comp_score(score));
 	}
 
-	IEnumerator set_comp_score(int a)
+	IEnumerator set_comp_score(int score)
 	{
 
 			string url = _vs_comp_get_set;
-			JSONObject jsonString = new JSONObject ();
-			jsonString.AddField ("unique", Game_Manager.unique_no);
-			jsonString.AddField ("score", a);
+			JSONObject json_body = new JSONObject ();
+			json_body.AddField ("unique", Game_Manager.unique_no);
+			json_body.AddField ("score", score);
 
-			byte[] pData = Encoding.ASCII.GetBytes(jsonString.ToString().ToCharArray());
+			byte[] pData = Encoding.ASCII.GetBytes(json_body.ToString());
 
 			WWW request= new WWW(url,pData);
 			yield return request;
@@ -206,17 +206,17 @@ public class Private_services : MonoBehaviour {
 	IEnumerator update_mul_score(int score)
 	{
 			string url = _vsmulti_link;
-			JSONObject jsonString = new JSONObject ();
-			jsonString.AddField ("unique", Game_Manager.unique_no);
-			jsonString.AddField ("score", score);
+			JSONObject json_body = new JSONObject ();
+			json_body.AddField ("unique", Game_Manager.unique_no);
+			json_body.AddField ("score", score);
 
-			byte[] pData = Encoding.ASCII.GetBytes(jsonString.ToString().ToCharArray());
+			byte[] pData = Encoding.ASCII.GetBytes(json_body.ToString());
 
 			WWW request= new WWW(url,pData);
 			yield return request;
 			if (request.error != null) yield break;
-			var jd=SimpleJSON.JSON.Parse(request.text);
-			if (jd["status"].AsInt==1){
+			var json=SimpleJSON.JSON.Parse(request.text);
+			if (json["status"].AsInt==1){
 			}
 	}
 
@@ -228,17 +228,17 @@ public class Private_services : MonoBehaviour {
 	IEnumerator update_comp_score(int score)
 	{
 			string url = _vscomputer_link;
-			JSONObject jsonString = new JSONObject ();
-			jsonString.AddField ("unique", Game_Manager.unique_no);
-			jsonString.AddField ("score", score);
+			JSONObject json_body = new JSONObject ();
+			json_body.AddField ("unique", Game_Manager.unique_no);
+			json_body.AddField ("score", score);
 
-			byte[] pData = Encoding.ASCII.GetBytes(jsonString.ToString().ToCharArray());
+			byte[] pData = Encoding.ASCII.GetBytes(json_body.ToString());
 
 			WWW request= new WWW(url,pData);
 			yield return request;
 			if (request.error != null) yield break;
-			var jd=SimpleJSON.JSON.Parse(request.text);
-			if (jd["status"].AsInt==1){
+			var json=SimpleJSON.JSON.Parse(request.text);
+			if (json["status"].AsInt==1){
 			}
 	}
 
@@ -253,11 +253,11 @@ public class Private_services : MonoBehaviour {
 	IEnumerator add_player_only()
 	{
 			string url = _add_user_link;
-			JSONObject jsonString = new JSONObject ();
-			jsonString.AddField ("unique", Game_Manager.unique_no);
-			jsonString.AddField ("name",Game_Manager.my_name);
+			JSONObject json_body = new JSONObject ();
+			json_body.AddField ("unique", Game_Manager.unique_no);
+			json_body.AddField ("name",Game_Manager.my_name);
 
-			byte[] pData = Encoding.UTF8.GetBytes(jsonString.ToString().ToCharArray());
+			byte[] pData = Encoding.UTF8.GetBytes(json_body.ToString());
 
 			WWW request= new WWW(url,pData);
 			yield return request;
@@ -265,8 +265,8 @@ public class Private_services : MonoBehaviour {
 				Main_menu.instance.loading_pnael_down();
 				yield break;
 			}
-			var jd=SimpleJSON.JSON.Parse(request.text);
-			if (jd["status"].AsInt==1){
+			var json=SimpleJSON.JSON.Parse(request.text);
+			if (json["status"].AsInt==1){
 			}
 	}
 
@@ -282,11 +282,11 @@ public class Private_services : MonoBehaviour {
 	IEnumerator add_player()
 	{
 			string url = _add_user_link;
-			JSONObject jsonString = new JSONObject ();
-			jsonString.AddField ("unique", Game_Manager.unique_no);
-			jsonString.AddField ("name",Game_Manager.my_name);
+			JSONObject json_body = new JSONObject ();
+			json_body.AddField ("unique", Game_Manager.unique_no);
+			json_body.AddField ("name",Game_Manager.my_name);
 
-			byte[] pData = Encoding.UTF8.GetBytes(jsonString.ToString().ToCharArray());
+			byte[] pData = Encoding.UTF8.GetBytes(json_body.ToString());
 
 			WWW request= new WWW(url,pData);
 			yield return request;
@@ -294,8 +294,8 @@ public class Private_services : MonoBehaviour {
 				Main_menu.instance.loading_pnael_down();
 				yield break;
 			}
-			var jd=SimpleJSON.JSON.Parse(request.text);
-			if (jd["status"].AsInt==1){
+			var json=SimpleJSON.JSON.Parse(request.text);
+			if (json["status"].AsInt==1){
 			}
 			else{
 					Main_menu.instance.loading_pnael_down();
@@ -310,10 +310,10 @@ public class Private_services : MonoBehaviour {
 	IEnumerator get_leaderboard()
 	{
 			string url = _leaderboard_link;
-			JSONObject jsonString = new JSONObject ();
-			jsonString.AddField ("unique", Game_Manager.unique_no);
+			JSONObject json_body = new JSONObject ();
+			json_body.AddField ("unique", Game_Manager.unique_no);
 
-			byte[] pData = Encoding.ASCII.GetBytes(jsonString.ToString().ToCharArray());
+			byte[] pData = Encoding.ASCII.GetBytes(json_body.ToString());
 
 			WWW request= new WWW(url,pData);
 			yield return request;
@@ -325,40 +325,40 @@ public class Private_services : MonoBehaviour {
 			Game_Manager.list_multi_name.Clear();
 			Game_Manager.list_multi_score.Clear();
 
-			var jd=SimpleJSON.JSON.Parse(request.text);
-			if (jd["status"].AsInt==1){
+			var json=SimpleJSON.JSON.Parse(request.text);
+			if (json["status"].AsInt==1){
 				
-				JSONClass rootClass= jd["msg"].AsObject;
+				JSONClass msg= json["msg"].AsObject;
 				
-				JSONArray nested_arr_computer = rootClass["allvscomputer"].AsArray;
-				JSONArray nested_ii_computer = rootClass["myrankvscomputer"].AsArray;
+				JSONArray all_vs_computer = msg["allvscomputer"].AsArray;
+				JSONArray my_rank_vs_computer = msg["myrankvscomputer"].AsArray;
 				
-				foreach (JSONNode computer in nested_arr_computer) { 
-					Game_Manager.list_comp_name.Add(computer["name"].Value); // all player list in leaderboard
-					Game_Manager.list_comp_score.Add(computer["vscomputer"].Value);
+				foreach (JSONNode row in all_vs_computer) { 
+					Game_Manager.list_comp_name.Add(row["name"].Value); // all player list in leaderboard
+					Game_Manager.list_comp_score.Add(row["vscomputer"].Value);
 				}
 				
 				// The player's own row adds a name but no score. Example: 10 top rows plus 1 own
 				// row give 11 names and 10 scores.
-				foreach (JSONNode item_ii_computer in nested_ii_computer) {	// my rank in vs computer
+				foreach (JSONNode my_row in my_rank_vs_computer) {	// my rank in vs computer
 					
-					Game_Manager.list_comp_name.Add(item_ii_computer["name"].Value);
-					Game_Manager.my_rank_vscomputer= item_ii_computer["rank"].Value;
-					Game_Manager.my_score_vscomputer=item_ii_computer["vscomputer"].Value;
+					Game_Manager.list_comp_name.Add(my_row["name"].Value);
+					Game_Manager.my_rank_vscomputer= my_row["rank"].Value;
+					Game_Manager.my_score_vscomputer=my_row["vscomputer"].Value;
 				}
 				
-				JSONArray nested_multi = rootClass["allvsmulti"].AsArray;
-				JSONArray nested_ii_multi = rootClass["myrankvsmulti"].AsArray;
-				foreach (JSONNode item_x in nested_multi) {
-					Game_Manager.list_multi_name.Add(item_x["name"].Value); // all player list in leaderboard
-					Game_Manager.list_multi_score.Add(item_x["vsmulti"].Value);
+				JSONArray all_vs_multi = msg["allvsmulti"].AsArray;
+				JSONArray my_rank_vs_multi = msg["myrankvsmulti"].AsArray;
+				foreach (JSONNode row in all_vs_multi) {
+					Game_Manager.list_multi_name.Add(row["name"].Value); // all player list in leaderboard
+					Game_Manager.list_multi_score.Add(row["vsmulti"].Value);
 				}
 				// As with vs computer, the own row adds a name without a score.
-				foreach (JSONNode item_ii in nested_ii_multi) {
+				foreach (JSONNode my_row in my_rank_vs_multi) {
 					
-					Game_Manager.list_multi_name.Add(item_ii["name"].Value);
-					Game_Manager.my_rank_vsmulti= item_ii["rank"].Value;
-					Game_Manager.my_score_vsmulti=item_ii["vsmulti"].Value;
+					Game_Manager.list_multi_name.Add(my_row["name"].Value);
+					Game_Manager.my_rank_vsmulti= my_row["rank"].Value;
+					Game_Manager.my_score_vsmulti=my_row["vsmulti"].Value;
 				}
 					
 				// The scene loads only when a caller asked for it. The flag is reset first so a
