@@ -54,7 +54,7 @@ public class FlurryManager : MonoBehaviour
 		{
 
 				IAnalytics analytics = MonoSingleton<Analytics.Flurry>.Instance;
-				analytics.LogEvent( string.Empty + EventName, FlurryParameter );
+				analytics.LogEvent( EventName, FlurryParameter );
 		}
 
 

@@ -73,7 +73,7 @@ public class border_shine : MonoBehaviour
            
 
 
-            Debug.Log(">>>>>> " + gameObject.transform.GetComponent<SpriteRenderer>().name + " :: " + gameObject.transform.GetComponent<SpriteRenderer>().enabled);
+            Debug.Log(">>>>>> " + GetComponent<SpriteRenderer>().name + " :: " + GetComponent<SpriteRenderer>().enabled);
 
             if (BoardController.instance.mode == 1)
             {
@@ -81,7 +81,7 @@ public class border_shine : MonoBehaviour
 
                 // Matches on the GameObject name, so renaming a border object in the scene
                 // silently disables its arrow.
-                if (gameObject.transform.GetComponent<SpriteRenderer>().name == "boder_yellow" && gameObject.transform.GetComponent<SpriteRenderer>().enabled == true)
+                if (GetComponent<SpriteRenderer>().name == "boder_yellow" && GetComponent<SpriteRenderer>().enabled == true)
                 {
                     BoardController.instance.YellowArrowAnim.SetActive(true);
                     BoardController.instance.RedArrowAnim.SetActive(false);
@@ -90,7 +90,7 @@ public class border_shine : MonoBehaviour
                    
                     Debug.Log("Start Yellow Arrow");
                 }
-                else if (gameObject.transform.GetComponent<SpriteRenderer>().name == "boder_green" && gameObject.transform.GetComponent<SpriteRenderer>().enabled == true)
+                else if (GetComponent<SpriteRenderer>().name == "boder_green" && GetComponent<SpriteRenderer>().enabled == true)
                 {
                     BoardController.instance.YellowArrowAnim.SetActive(false);
                     BoardController.instance.RedArrowAnim.SetActive(false);
@@ -100,7 +100,7 @@ public class border_shine : MonoBehaviour
 
                     Debug.Log("Start Green Arrow");
                 }
-                else if (gameObject.transform.GetComponent<SpriteRenderer>().name == "boder_blue" && gameObject.transform.GetComponent<SpriteRenderer>().enabled == true)
+                else if (GetComponent<SpriteRenderer>().name == "boder_blue" && GetComponent<SpriteRenderer>().enabled == true)
                 {
                    
 
@@ -113,7 +113,7 @@ public class border_shine : MonoBehaviour
 
                     Debug.Log("Start Blue Arrow");
                 }
-                else if (gameObject.transform.GetComponent<SpriteRenderer>().name == "boder_red" && gameObject.transform.GetComponent<SpriteRenderer>().enabled == true)
+                else if (GetComponent<SpriteRenderer>().name == "boder_red" && GetComponent<SpriteRenderer>().enabled == true)
                 {
 
                     BoardController.instance.YellowArrowAnim.SetActive(false);

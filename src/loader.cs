@@ -11,7 +11,7 @@ public class loader : MonoBehaviour
     {
         // Runs Android Java calls, so this works only on an Android device, not in the editor.
         Game_Manager.instance.game_version = GetVersionCode().ToString();
-        Game_Manager.unique_no = (SystemInfo.deviceUniqueIdentifier).ToString();
+        Game_Manager.unique_no = SystemInfo.deviceUniqueIdentifier;
 
         // Keeps the screen awake for the whole session, not just this scene.
         Screen.sleepTimeout = SleepTimeout.NeverSleep;

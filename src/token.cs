@@ -44,7 +44,6 @@ public class token : MonoBehaviour {
 			transform.GetChild (1).gameObject.SetActive (true); 
 			
 			transform.GetChild (2).GetComponent<SpriteRenderer> ().color = new Color (255f, 255f, 255f, 1);
-			var val = this.transform.GetComponent<SpriteRenderer> ().color;
 		} else {
 			transform.GetChild (2).GetComponent<SpriteRenderer> ().color = new Color (0f, 0f, 0f, 1);
 			var val = this.transform.GetComponent<SpriteRenderer> ().color;

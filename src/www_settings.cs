@@ -65,7 +65,6 @@ public class www_settings : MonoBehaviour {
 			audio_manager.instance.clickPlay();
 			my_name.text = "Hello, "+Game_Manager.my_name;
 			transform.DOLocalMove (new Vector3 (0, 0, 0), 0.35f);
-			my_name.text = "Hello, "+Game_Manager.my_name;
 			Main_menu.instance.is_www_seting_panel_open=true;
 	}
 
