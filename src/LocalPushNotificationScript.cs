@@ -46,10 +46,10 @@ public class LocalPushNotificationScript : MonoBehaviour
 				LocalNotification.ClearNotifications();
 				// The int overload of Random.Range excludes the upper bound, so the index runs
 				// from 0 to Msg.Length-1. An empty Msg gives index 0 and throws.
-				int randStr=UnityEngine.Random.Range(0, Msg.Length);
+				int msg_index=UnityEngine.Random.Range(0, Msg.Length);
 				// Every call clears first and then sends one reminder with id 1 and a randomly
 				// picked message.
-				LocalNotification.SendNotification(1, 86400000, AppName, Msg[randStr], new Color32(0xff,0x44, 0x44, 255), true, true, true, "");
+				LocalNotification.SendNotification(1, 86400000, AppName, Msg[msg_index], new Color32(0xff,0x44, 0x44, 255), true, true, true, "");
 
 
 		}
